@@ -83,12 +83,10 @@ public static class Engine
         GameObject.all.Clear();
         started.Clear();
         Input.before.Clear();
-        Cursor.lockState = CursorLockMode.None;
         Application.quitRequested = false;
         SceneManagement.SceneManager.loadedScene = null;
     }
 
-    // Runs Start once, then Update, on the enabled scripts of active objects.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
@@ -202,7 +200,6 @@ public static class Random
     public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
 }
 
-// An axis-aligned box of its object's localScale.
 public class BoxCollider : Component
 {
     internal N.Vector3 min => transform.position.numerics - transform.localScale.numerics / 2;
@@ -238,14 +235,12 @@ public static class Physics
 
 public class CharacterController : Component
 {
-    public float height = 2;
-
-    // Feet that end up in a box stand on its top.
+    // Feet, 1 below the middle, that end up in a box stand on its top.
     public void Move(Vector3 motion)
     {
-        transform.localPosition = transform.localPosition + motion;
-        var box = Physics.Touched(transform.position + Vector3.up * (-height / 2), 0, ~0);
+        transform.localPosition += motion;
+        var box = Physics.Touched(transform.position + Vector3.up * -1, 0, ~0);
         if (box != null)
-            transform.localPosition.y = box.max.Y + height / 2;
+            transform.localPosition.y = box.max.Y + 1;
     }
 }
