@@ -41,7 +41,7 @@ public class Game
         breathing = body.AddComponent<breathing>();
         breathing.breathSource = Sound(body, "inhale");
         breathing.inhale = breathing.breathSource.clip;
-        breathing.exhale = new AudioClip { name = "exhale" };
+        breathing.exhale = new AudioClip { name = "exhale", length = 0.5f };
 
         var camera = Make("camera", body.transform, 0.6f);
         look = camera.AddComponent<mouseLook>();

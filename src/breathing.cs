@@ -20,8 +20,10 @@ public class breathing : MonoBehaviour
                     // Each held frame raises breath by at least 3, so holding stops it once it
                     // reaches 100.
                     breath = breath + 3 + Time.deltaTime;
-                breathSource.clip = inhale;
-                breathSource.Play();
+                if(breathSource.clip != inhale || !breathSource.isPlaying){
+                    breathSource.clip = inhale;
+                    breathSource.Play();
+                }
             }
         }
 
@@ -29,8 +31,10 @@ public class breathing : MonoBehaviour
                     // Each released frame lowers breath until it is no longer above 0.
                     breath = breath - (3 - Time.deltaTime);
 
-            breathSource.clip = exhale;
-            breathSource.Play();
+            if(breathSource.clip != exhale || !breathSource.isPlaying){
+                breathSource.clip = exhale;
+                breathSource.Play();
+            }
         }
     }
 }

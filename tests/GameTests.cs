@@ -33,14 +33,15 @@ public class GameTests
     [InlineData("*45;Q;*45", "ready False, raised False")]
     [InlineData("Tab", "map True")]
     [InlineData("Tab;", "map False")]
-    [InlineData("Space", "plays inhale")]
     [InlineData("Space*40", "breath 102.3")]
-    [InlineData("Space;", "plays exhale")]
     [InlineData("Space*40;*40", "breath -2.")]
     public void FramesPlayTheJobs(string frames, string expected) => Assert.Contains(expected, Play(frames)[^1]);
 
-    [Fact]
-    public void StartGameBeepsOnce() => Assert.Single(Play("*60"), frame => frame.Contains("plays beep"));
+    [Theory]
+    [InlineData("*60", "beep")]
+    [InlineData("Space*3;*3", "inhale")]
+    [InlineData("Space*3;*3", "exhale")]
+    public void SoundsPlayOnce(string frames, string sound) => Assert.Single(Play(frames), frame => frame.Contains("plays " + sound));
 
     [Fact]
     public void PlayerWalksWhereItFacesWithOneFootstepAtATime()
