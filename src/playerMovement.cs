@@ -18,7 +18,7 @@ public class playerMovement : MonoBehaviour
     bool grounded;
     public Animator animThermo;
     public GameObject thermoObj;
-    thermo thermoBool;
+    thermo thermoScript;
 
     public GameObject map;
     bool mapIsOn;
@@ -28,7 +28,7 @@ public class playerMovement : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        thermoBool = thermoObj.GetComponent<thermo>();
+        thermoScript = thermoObj.GetComponent<thermo>();
     }
 
     // Update is called once per frame
@@ -72,19 +72,19 @@ public class playerMovement : MonoBehaviour
         controller.Move(velocity * Time.deltaTime);
 
         //thermo
-        if(thermoBool.CanUse && Input.GetKeyDown(KeyCode.Q)){
+        if(thermoScript.CanUse && Input.GetKeyDown(KeyCode.Q)){
             animThermo.SetBool("thermo", true);
             // Disabling thermo stops its timer while Q is held.
-            thermoBool.enabled = false;
+            thermoScript.enabled = false;
             Debug.Log("Q is pressed");
         }
 
-        if(thermoBool.CanUse && Input.GetKeyUp(KeyCode.Q)){
+        if(thermoScript.CanUse && Input.GetKeyUp(KeyCode.Q)){
             animThermo.SetBool("thermo", false);
-            thermoBool.enabled = true;
+            thermoScript.enabled = true;
             // Resetting the timer means the next use waits a full targetTime again.
-            thermoBool.timer = 0;
-            thermoBool.CanUse = false;
+            thermoScript.timer = 0;
+            thermoScript.CanUse = false;
             Debug.Log("Q is not pressed");
         }
         //thermo
