@@ -42,14 +42,14 @@ public class mouseLook : MonoBehaviour
 
         // Only objects on WhatIsCollectable within maxRange count, and E must go down in the same
         // frame the ray hits.
-        if (Physics.Raycast(transform.position, transform.forward, out RaycastHit _ray, maxRange, WhatIsCollectable) && Input.GetKeyDown(KeyCode.E)) 
+        if (Physics.Raycast(transform.position, transform.forward, out RaycastHit hit, maxRange, WhatIsCollectable) && Input.GetKeyDown(KeyCode.E)) 
         
         {
 
             paper.Play();
             collectableCount = collectableCount + 1f;
             // Removing the note stops the same one from being counted again.
-            Destroy(_ray.transform.gameObject);
+            Destroy(hit.transform.gameObject);
             
         }
 
